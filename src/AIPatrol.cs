@@ -39,6 +39,7 @@ public class AIPatrol : MonoBehaviour
     {
         if(mustTurn)
         {
+            mustTurn = false;
             Flip();
         }
         // Scaling by fixedDeltaTime makes walkSpeed a per-step amount, e.g. 100 at a 0.02 s step

@@ -13,12 +13,12 @@ public class PlayerController_Script : MonoBehaviour
     private void Update()
     {
         //respawns player at respawn point instantly because ive been to lazy to implement a death screen
-        if(Health == 0)
+        if(Health <= 0)
         {
         
             GameManager.instance.Respawn();
-            // Adding 100 to 0 restores full health of 100.
-            Health = Health + 100;
+            // Restores full health of 100.
+            Health = 100;
 
         }
     }

@@ -105,9 +105,8 @@ public static class Mathf
 
 public class Animator : Component
 {
-    Dictionary<string, object> values = new();
-    public void SetBool(string name, bool value) => values[name] = value;
-    public void SetFloat(string name, float value) => values[name] = value;
+    public void SetBool(string name, bool value) { }
+    public void SetFloat(string name, float value) { }
 }
 
 public class AudioClip : Object { }

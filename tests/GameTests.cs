@@ -31,7 +31,11 @@ public class GameTests
         Assert.Matches("1.38 .* 0 1.38 .*\n.*\nplayer -11.9 -1.27 .* -11.9 0 ", Play("space\n10\n100\n120 leftarrow"));
 
     [Fact]
-    public void EnemyPatrolsItsPlatform() => Assert.Matches("-3.64 facing 1 .*\n.*-4.04 facing -1 ", Play("60\n20"));
+    public void EnemyPatrolsItsPlatform()
+    {
+        Assert.Matches("-3.64 facing 1 .*\n.*-4.04 facing -1 ", Play("60\n20"));
+        Assert.Matches("facing 1 win True\n.*facing 1 ", Play("49\n144 rightarrow\n1"));
+    }
 
     [Fact]
     public void EnemyTouchHurtsTwentyAndZeroHealthRespawns() =>
